@@ -570,6 +570,34 @@ namespace BellaVio
 
         private static void ValidateExportSettings(ExporterSettings settings)
         {
+            // The setup dialog's checks that need no user, for settings saved without its OK.
+            if (settings.ServerType == 0)
+            {
+                if (string.IsNullOrEmpty(settings.ServerAddress))
+                {
+                    throw new Exception("Please provide a server address.");
+                }
+
+                if (string.IsNullOrEmpty(settings.From))
+                {
+                    throw new Exception("Please provide the sender address.");
+                }
+            }
+
+            if (10 > settings.Timeout)
+            {
+                throw new Exception("The Timeout should be at least 10 seconds.");
+            }
+
+            if (ExporterSettings.ImageFileType.Tif == settings.FileType && -1 == settings.TifFormat)
+            {
+                throw new Exception("The tiff format is not defined.");
+            }
+
+            if (string.IsNullOrEmpty(settings.To))
+            {
+                throw new Exception("Please select the index field providing the recipient.");
+            }
         }
 
         #endregion Methods

@@ -72,6 +72,13 @@ namespace BellaVio
 
         internal enum ImageFileType { Pdf, Tif }
 
+        // The ServerType codes other than 0 (plain SMTP), as the setup dialog stores them.
+        internal static class ServerTypeValue
+        {
+            internal const int Gmail = 1;
+            internal const int Office365 = 2;
+        }
+
         //These are in the order the user has them arranged (or in Serialize or Deserialize order for the Export Process event)
         internal KfxIndexValue[] DocumentIndexValues { get => SortedDocumentIndexValues(this.IndexFieldOrder); }
         /// <summary>
