@@ -1,25 +1,260 @@
 using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Globalization;
+using System.IO;
+using System.Linq;
 using Kofax.ReleaseLib;
 
 namespace GALRANIA.Common.Kofax
 {
-  // SKELETON: replaced by the real implementation
+  /// <summary>
+  /// The host's side of a release script's settings: at setup the batch class's setup data, at
+  /// export the released document. The connector's settings class derives from it.
+  /// </summary>
   internal class KfxReleaseSettings : IDisposable
   {
-    internal KfxReleaseSettings(ReleaseSetupData settings) { throw new NotImplementedException(); }
-    internal KfxReleaseSettings(ReleaseData settings, ExporterInfo exporter) { throw new NotImplementedException(); }
-    internal KfxReleaseSettings(ReleaseData settings, bool cleanUp) { throw new NotImplementedException(); }
-    internal ReleaseSetupData Settings { get { throw new NotImplementedException(); } }
-    internal CustomProperties CustomProperties { get { throw new NotImplementedException(); } }
-    internal KfxIndexField[] DocumentIndexFields { get { throw new NotImplementedException(); } }
-    internal KfxIndexValue[] SortedDocumentIndexValues(string[] order) { throw new NotImplementedException(); }
-    internal string BatchName { get { throw new NotImplementedException(); } }
-    internal KfxApplication Caller { get { throw new NotImplementedException(); } }
-    internal void SaveCaller() { throw new NotImplementedException(); }
-    internal KfxImageFileFormat[] ImageMultiPageFileFormats { get { throw new NotImplementedException(); } }
-    internal bool IsExportActivated { get { throw new NotImplementedException(); } }
-    internal string PdfFileName() { throw new NotImplementedException(); }
-    internal string TifFileName(int format) { throw new NotImplementedException(); }
-    public void Dispose() { }
+    /// <summary>
+    /// The most files kept in the temp folder that the export opens
+    /// </summary>
+    private const int TempFileCount = 1000;
+
+    /// <summary>
+    /// The name under the connector's id that SaveCaller keeps the caller in
+    /// </summary>
+    private const string CallerName = "Caller";
+
+    // The multipage TIFF format that TifFileName writes, by the host's number. Tiff writes it itself:
+    // the image encoder of System.Drawing can't add pages under Mono (libgdiplus) and ignores any
+    // compression there, so the compressed formats can't be made.
+    private const int TiffUncompressed = 2;
+
+    private readonly ReleaseSetupData m_SetupData;
+    private readonly ReleaseData m_Data;
+    private readonly ExporterInfo m_Exporter;
+    private readonly bool m_CleanUp;
+
+    /// <summary>
+    /// At setup: the batch class's setup data
+    /// </summary>
+    internal KfxReleaseSettings(ReleaseSetupData settings)
+    {
+      m_SetupData = settings;
+    }
+
+    /// <summary>
+    /// At export, for the first document of the session: opens the temp folder for the session
+    /// </summary>
+    internal KfxReleaseSettings(ReleaseData settings, ExporterInfo exporter)
+    {
+      m_Data = settings;
+      m_Exporter = exporter;
+      TempDirectory.Open(exporter.Id, TempFileCount);
+    }
+
+    /// <summary>
+    /// At export, for the next documents; with cleanUp, Dispose removes the session's temp files
+    /// </summary>
+    internal KfxReleaseSettings(ReleaseData settings, bool cleanUp)
+    {
+      m_Data = settings;
+      m_CleanUp = cleanUp;
+    }
+
+    /// <summary>
+    /// The setup data; null at export, where there is none
+    /// </summary>
+    internal ReleaseSetupData Settings
+    {
+      get { return m_SetupData; }
+    }
+
+    /// <summary>
+    /// Where the settings are kept: the setup data's at setup, the document's at export
+    /// </summary>
+    internal CustomProperties CustomProperties
+    {
+      get { return null != m_SetupData ? m_SetupData.CustomProperties : m_Data.CustomProperties; }
+    }
+
+    /// <summary>
+    /// The index fields: the batch class's at setup, the document's at export, in their order
+    /// </summary>
+    internal KfxIndexField[] DocumentIndexFields
+    {
+      get { return IndexValues().Select(value => new KfxIndexField(value.Name)).ToArray(); }
+    }
+
+    /// <summary>
+    /// The document's index values in the order of the field names given, then those that the
+    /// order does not name, in the document's order. At setup the values are empty.
+    /// </summary>
+    internal KfxIndexValue[] SortedDocumentIndexValues(string[] order)
+    {
+      KfxIndexValue[] values = IndexValues();
+      return order.SelectMany(name => values.Where(value => value.Name == name)).Concat(values).Distinct().ToArray();
+    }
+
+    /// <summary>
+    /// The batch of the document; empty at setup
+    /// </summary>
+    internal string BatchName
+    {
+      get { return null != m_Data ? m_Data.BatchName : string.Empty; }
+    }
+
+    /// <summary>
+    /// The host running the connector: Kofax Capture at setup; at export the host that SaveCaller
+    /// saved with the settings (Kofax Capture when none was saved)
+    /// </summary>
+    internal KfxApplication Caller
+    {
+      get
+      {
+        if (null != m_SetupData)
+        {
+          return KfxApplication.Capture;
+        }
+        string key = CallerKey();
+        return m_Data.CustomProperties.Contains(key)
+          ? (KfxApplication)int.Parse(m_Data.CustomProperties[key], NumberStyles.Integer, CultureInfo.InvariantCulture)
+          : KfxApplication.Capture;
+      }
+    }
+
+    /// <summary>
+    /// Saves the caller with the settings, under the connector's id, for the export to read
+    /// </summary>
+    internal void SaveCaller()
+    {
+      CustomProperties[CallerKey()] = ((int)Caller).ToString(CultureInfo.InvariantCulture);
+    }
+
+    /// <summary>
+    /// The multipage TIFF formats that TifFileName writes
+    /// </summary>
+    internal KfxImageFileFormat[] ImageMultiPageFileFormats
+    {
+      get
+      {
+        return new[]
+        {
+          new KfxImageFileFormat(TiffUncompressed, "Multipage TIFF - Uncompressed"),
+        };
+      }
+    }
+
+    /// <summary>
+    /// Whether the connector's licence allows the export: a production licence or a trial that runs
+    /// </summary>
+    internal bool IsExportActivated
+    {
+      get
+      {
+        Activation activation = new Activation(Exporter());
+        switch (activation.GetStatus(Utilities.GetLicenseLevel(activation.LicenseLevel, Caller)))
+        {
+          case Activation.Status.Production:
+          case Activation.Status.Expiring:
+            return true;
+          default:
+            return false;
+        }
+      }
+    }
+
+    /// <summary>
+    /// The PDF that the host made for the document
+    /// </summary>
+    internal string PdfFileName()
+    {
+      if (string.IsNullOrEmpty(m_Data.PdfFileName))
+      {
+        throw new Exception("The document has no PDF file: the batch class must make PDF files for the export.");
+      }
+      return m_Data.PdfFileName;
+    }
+
+    /// <summary>
+    /// Writes the document's pages as one multipage TIFF of that format (the host's number) into
+    /// the temp folder, and gives its path
+    /// </summary>
+    internal string TifFileName(int format)
+    {
+      if (TiffUncompressed != format)
+      {
+        throw new Exception(string.Format("Unknown TIFF format: {0}.", format));
+      }
+
+      // The host copies the pages into "(folder)/(document id as X8)/(page from 1).TIF".
+      int pageType = KfxApplication.Express == Caller ? (int)KfxPageType.KFX_PAGE_IMAGE_FILE : (int)KfxPageType.KFX_PAGE_CURRENT;
+      m_Data.ImageFiles.Copy(TempDirectory.ShortPath, pageType);
+      string pageFolder = Path.Combine(TempDirectory.ShortPath, m_Data.UniqueDocumentID.ToString("X8"));
+      List<Image> pages = new List<Image>();
+      try
+      {
+        for (int page = 1; page <= m_Data.ImageFiles.Count; page++)
+        {
+          pages.Add(new Tiff(Path.Combine(pageFolder, page + ".TIF")).Image);
+        }
+        string fileName = TempDirectory.NewFileName(".tif");
+        Tiff.SaveUncompressed(fileName, pages);
+        return fileName;
+      }
+      finally
+      {
+        foreach (Image page in pages)
+        {
+          page.Dispose();
+        }
+      }
+    }
+
+    /// <summary>
+    /// With cleanUp, removes the session's temp files: all that the connector's temp folder holds
+    /// </summary>
+    public void Dispose()
+    {
+      if (m_CleanUp)
+      {
+        DirectoryInfo folder = new DirectoryInfo(Utilities.GetSpecialName(Utilities.SpecialName.ExportTempDirectory, Exporter().Id));
+        foreach (FileInfo file in folder.GetFiles())
+        {
+          file.Delete();
+        }
+        foreach (DirectoryInfo subfolder in folder.GetDirectories())
+        {
+          subfolder.Delete(true);
+        }
+      }
+    }
+
+    /// <summary>
+    /// The connector: the one given for the first document, else the connector of this assembly
+    /// </summary>
+    private ExporterInfo Exporter()
+    {
+      return m_Exporter ?? ExporterInfo.Current;
+    }
+
+    private string CallerKey()
+    {
+      return Exporter().Id + "." + CallerName;
+    }
+
+    /// <summary>
+    /// The index values: the batch class's fields with empty values at setup, the document's values
+    /// of index fields at export, each named after its field
+    /// </summary>
+    private KfxIndexValue[] IndexValues()
+    {
+      if (null != m_SetupData)
+      {
+        return m_SetupData.IndexFields.Select(field => new KfxIndexValue(field.Name, string.Empty)).ToArray();
+      }
+      return m_Data.Values.Cast<Value>()
+        .Where(value => KfxLinkSourceType.Index == value.SourceType)
+        .Select(value => new KfxIndexValue(value.SourceName, value.Text)).ToArray();
+    }
   }
 }
