@@ -273,7 +273,7 @@ namespace BellaVio
                         {
                             // The attachment name is the evaluated file name plus the extension of
                             // the generated file, for example "Invoice42" + ".pdf".
-                            Attachment attachment = new Attachment(tempFileName, strFileName + Path.GetExtension(tempFileName), "application/pdf");
+                            Attachment attachment = new Attachment(tempFileName, strFileName + Path.GetExtension(tempFileName), Mime.Type(Path.GetExtension(tempFileName)));
                             message.Attachments.Add(attachment);
                         }
 

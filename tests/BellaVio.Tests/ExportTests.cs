@@ -56,6 +56,7 @@ namespace BellaVio.Tests
         MimePart attachment = first.Attachments.OfType<MimePart>().Single();
         Assert.Equal("Doc_Acme" + Path.GetExtension(attachment.FileName), attachment.FileName);
         Assert.Equal(".tif", Path.GetExtension(attachment.FileName).ToLowerInvariant());
+        Assert.Equal("image/tiff", attachment.ContentType.MimeType);
         MimePart thumbnail = first.BodyParts.OfType<MimePart>().Single(p => p.ContentType.MimeType == "image/jpeg");
         Assert.Contains("src=\"cid:" + thumbnail.ContentId + "\" width=\"100\"", first.HtmlBody);
         Assert.StartsWith("<p>Acme</p>", first.HtmlBody);
@@ -200,10 +201,12 @@ namespace BellaVio.Tests
     }
 
     /// <summary>
-    /// The tests start behind the first document's licence check
+    /// The tests start behind the first document's licence check, with the temp folder that the
+    /// first document's settings open
     /// </summary>
     private static void BehindLicence(ExporterExport export)
     {
+      GALRANIA.Common.TempDirectory.Open(ExporterSettings.Exporter.Id, 1000);
       typeof(ExporterExport).GetField("m_Initialized", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(export, true);
     }
 

@@ -166,5 +166,29 @@ namespace BellaVio.Tests
       Assert.Equal(2, opened);
       Assert.All(results, result => Assert.Equal(KfxReturnValue.kSuccess, result));
     }
+
+    [Fact]
+    public void LicenseDialogShowsTheRefusal()
+    {
+      string result = null, caption = null;
+      Ui.Run(() => new ExporterSetup { SetupData = Host.Setup() }.RunUI(),
+        Ui.On<SetupDialog>(dialog => Ui.Click(dialog, "btnActivate")),
+        Ui.On<GALRANIA.Common.ActivationDialog>(dialog =>
+        {
+          Ui.Control<TextBox>(dialog, "txtCode").Text = "ABCD-1234";
+          Ui.Click(dialog, "btnActivate");
+          result = Ui.Control<Label>(dialog, "lblResult").Text;
+          dialog.Close();
+        }),
+        u => Ui.Form<SetupDialog>() != null && Ui.Form<SetupDialog>().Text.Contains("mode"),
+        Ui.On<SetupDialog>(dialog =>
+        {
+          caption = dialog.Text;
+          dialog.Close();
+        }));
+
+      Assert.Contains("refused", result);
+      Assert.EndsWith(" - Demonstration mode", caption);
+    }
   }
 }

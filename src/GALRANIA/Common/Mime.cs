@@ -3,12 +3,12 @@ using System;
 namespace GALRANIA.Common
 {
   /// <summary>
-  /// MIME types of image files
+  /// MIME types of image and PDF files
   /// </summary>
   public static class Mime
   {
     /// <summary>
-    /// The MIME type of an image file's extension, such as ".png"; unknown extensions give
+    /// The MIME type of an image or PDF file's extension, such as ".png"; unknown extensions give
     /// "application/octet-stream"
     /// </summary>
     public static string Type(string extension)
@@ -24,6 +24,8 @@ namespace GALRANIA.Common
           return "image/gif";
         case "bmp":
           return "image/bmp";
+        case "pdf":
+          return "application/pdf";
         case "tif":
         case "tiff":
           return "image/tiff";

@@ -5,11 +5,13 @@ using System.Drawing.Imaging;
 using System.IO;
 using System.Linq;
 using System.Runtime.InteropServices;
+using BitMiracle.LibTiff.Classic;
+using LibTiff = BitMiracle.LibTiff.Classic.Tiff;
 
 namespace GALRANIA.Common
 {
   /// <summary>
-  /// A TIFF page image, and the writing of pages as one multipage TIFF
+  /// A TIFF page image, and the writing of pages as one multipage TIFF (by LibTiff.NET)
   /// </summary>
   internal class Tiff
   {
@@ -41,84 +43,55 @@ namespace GALRANIA.Common
     }
 
     /// <summary>
-    /// Writes the pages as one uncompressed multipage TIFF: black and white pages (1 bit a pixel)
-    /// as black and white, the others as 24-bit RGB.
+    /// Writes the pages as one multipage TIFF of that compression. Uncompressed, black and white
+    /// pages (1 bit a pixel) stay black and white and the others are 24-bit RGB; CCITT compressions
+    /// take black and white only, so every page is made black and white.
     /// </summary>
-    /// <remarks>
-    /// The TIFF is written here rather than by the image encoder of System.Drawing, which under
-    /// Mono (libgdiplus) can't add pages to a file.
-    /// </remarks>
-    internal static void SaveUncompressed(string fileName, IList<Image> pages)
+    internal static void Save(string fileName, IList<Image> pages, Compression compression)
     {
-      using (FileStream stream = File.Create(fileName))
-      using (BinaryWriter writer = new BinaryWriter(stream))
+      using (LibTiff tiff = LibTiff.Open(fileName, "w"))
       {
-        // Header: "II" (little-endian), 42, then where the first page's directory is.
-        writer.Write((byte)'I');
-        writer.Write((byte)'I');
-        writer.Write((ushort)42);
-        long nextDirectoryPointer = stream.Position;
-        writer.Write(0u);
-
         for (int i = 0; i < pages.Count; i++)
         {
           Image page = pages[i];
-          bool bilevel = PixelFormat.Format1bppIndexed == page.PixelFormat;
-          bool whiteIsZero = false;
-          byte[] pixels = bilevel ? BilevelPixels((Bitmap)page, out whiteIsZero) : RgbPixels(page);
-
-          uint pixelsOffset = (uint)stream.Position;
-          writer.Write(pixels);
-          if (stream.Position % 2 != 0)
+          bool bilevel = Compression.NONE != compression || PixelFormat.Format1bppIndexed == page.PixelFormat;
+          Photometric photometric = Photometric.MINISWHITE;
+          byte[] pixels;
+          if (!bilevel)
           {
-            writer.Write((byte)0);
+            photometric = Photometric.RGB;
+            pixels = RgbPixels(page);
           }
-          uint bitsPerSampleOffset = (uint)stream.Position;
-          writer.Write((ushort)8);
-          writer.Write((ushort)8);
-          writer.Write((ushort)8);
-          uint resolutionOffset = (uint)stream.Position;
-          writer.Write((uint)Math.Max(1, Math.Round(page.HorizontalResolution)));
-          writer.Write(1u);
-          writer.Write((uint)Math.Max(1, Math.Round(page.VerticalResolution)));
-          writer.Write(1u);
-
-          uint directoryOffset = (uint)stream.Position;
-          stream.Position = nextDirectoryPointer;
-          writer.Write(directoryOffset);
-          stream.Position = directoryOffset;
-
-          // The page's directory: (tag, type, count, value or offset), in tag order. Types: 3 SHORT,
-          // 4 LONG, 5 RATIONAL.
-          uint[][] entries =
+          else if (Compression.NONE == compression)
           {
-            new uint[] { 254, 4, 1, 2 }, // NewSubfileType: a page of a multipage file
-            new uint[] { 256, 4, 1, (uint)page.Width }, // ImageWidth
-            new uint[] { 257, 4, 1, (uint)page.Height }, // ImageLength
-            bilevel ? new uint[] { 258, 3, 1, 1 } : new uint[] { 258, 3, 3, bitsPerSampleOffset }, // BitsPerSample
-            new uint[] { 259, 3, 1, 1 }, // Compression: none
-            new uint[] { 262, 3, 1, bilevel ? (whiteIsZero ? 0u : 1u) : 2u }, // PhotometricInterpretation
-            new uint[] { 273, 4, 1, pixelsOffset }, // StripOffsets
-            new uint[] { 277, 3, 1, bilevel ? 1u : 3u }, // SamplesPerPixel
-            new uint[] { 278, 4, 1, (uint)page.Height }, // RowsPerStrip: one strip
-            new uint[] { 279, 4, 1, (uint)pixels.Length }, // StripByteCounts
-            new uint[] { 282, 5, 1, resolutionOffset }, // XResolution
-            new uint[] { 283, 5, 1, resolutionOffset + 8 }, // YResolution
-            new uint[] { 284, 3, 1, 1 }, // PlanarConfiguration: chunky
-            new uint[] { 296, 3, 1, 2 }, // ResolutionUnit: inch
-            new uint[] { 297, 3, 2, (uint)i | ((uint)pages.Count << 16) }, // PageNumber: page, of pages
-          };
-          writer.Write((ushort)entries.Length);
-          foreach (uint[] entry in entries)
-          {
-            writer.Write((ushort)entry[0]);
-            writer.Write((ushort)entry[1]);
-            writer.Write(entry[2]);
-            // A SHORT value sits in the first two bytes of the field, which little-endian gives.
-            writer.Write(entry[3]);
+            bool whiteIsZero;
+            pixels = BilevelPixels((Bitmap)page, out whiteIsZero);
+            photometric = whiteIsZero ? Photometric.MINISWHITE : Photometric.MINISBLACK;
           }
-          nextDirectoryPointer = stream.Position;
-          writer.Write(0u);
+          else
+          {
+            pixels = DarkPixels(page);
+          }
+
+          tiff.SetField(TiffTag.SUBFILETYPE, FileType.PAGE);
+          tiff.SetField(TiffTag.IMAGEWIDTH, page.Width);
+          tiff.SetField(TiffTag.IMAGELENGTH, page.Height);
+          tiff.SetField(TiffTag.BITSPERSAMPLE, bilevel ? 1 : 8);
+          tiff.SetField(TiffTag.SAMPLESPERPIXEL, bilevel ? 1 : 3);
+          tiff.SetField(TiffTag.COMPRESSION, compression);
+          tiff.SetField(TiffTag.PHOTOMETRIC, photometric);
+          tiff.SetField(TiffTag.ROWSPERSTRIP, page.Height);
+          tiff.SetField(TiffTag.PLANARCONFIG, PlanarConfig.CONTIG);
+          // The page's resolution, when it has one: libgdiplus writes TIFFs without, and reads 0.
+          if (0 < page.HorizontalResolution)
+          {
+            tiff.SetField(TiffTag.XRESOLUTION, page.HorizontalResolution);
+            tiff.SetField(TiffTag.YRESOLUTION, page.VerticalResolution);
+            tiff.SetField(TiffTag.RESOLUTIONUNIT, ResUnit.INCH);
+          }
+          tiff.SetField(TiffTag.PAGENUMBER, i, pages.Count);
+          tiff.WriteEncodedStrip(0, pixels, pixels.Length);
+          tiff.WriteDirectory();
         }
       }
     }
@@ -180,6 +153,28 @@ namespace GALRANIA.Common
       finally
       {
         page.UnlockBits(data);
+      }
+      return pixels;
+    }
+
+    /// <summary>
+    /// The page's rows as bits, 1 bit a pixel, a 1 for each dark pixel (luminance under half)
+    /// </summary>
+    private static byte[] DarkPixels(Image page)
+    {
+      byte[] rgb = RgbPixels(page);
+      int rowLength = (page.Width + 7) / 8;
+      byte[] pixels = new byte[rowLength * page.Height];
+      for (int y = 0; y < page.Height; y++)
+      {
+        for (int x = 0; x < page.Width; x++)
+        {
+          int i = (y * page.Width + x) * 3;
+          if (299 * rgb[i] + 587 * rgb[i + 1] + 114 * rgb[i + 2] < 128000)
+          {
+            pixels[y * rowLength + x / 8] |= (byte)(0x80 >> (x % 8));
+          }
+        }
       }
       return pixels;
     }

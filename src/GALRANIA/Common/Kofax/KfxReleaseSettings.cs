@@ -4,6 +4,7 @@ using System.Drawing;
 using System.Globalization;
 using System.IO;
 using System.Linq;
+using BitMiracle.LibTiff.Classic;
 using Kofax.ReleaseLib;
 
 namespace GALRANIA.Common.Kofax
@@ -24,10 +25,12 @@ namespace GALRANIA.Common.Kofax
     /// </summary>
     private const string CallerName = "Caller";
 
-    // The multipage TIFF format that TifFileName writes, by the host's number. Tiff writes it itself:
-    // the image encoder of System.Drawing can't add pages under Mono (libgdiplus) and ignores any
-    // compression there, so the compressed formats can't be made.
+    // The multipage TIFF formats that TifFileName writes, by the host's number (Group 4 is the
+    // host's default). Tiff writes them with LibTiff.NET: the image encoder of System.Drawing can't
+    // add pages under Mono (libgdiplus) and ignores any compression there.
     private const int TiffUncompressed = 2;
+    private const int TiffGroup3 = 3;
+    private const int TiffGroup4 = 5;
 
     private readonly ReleaseSetupData m_SetupData;
     private readonly ReleaseData m_Data;
@@ -140,6 +143,8 @@ namespace GALRANIA.Common.Kofax
         return new[]
         {
           new KfxImageFileFormat(TiffUncompressed, "Multipage TIFF - Uncompressed"),
+          new KfxImageFileFormat(TiffGroup3, "Multipage TIFF - CCITT Group 3"),
+          new KfxImageFileFormat(TiffGroup4, "Multipage TIFF - CCITT Group 4"),
         };
       }
     }
@@ -181,9 +186,20 @@ namespace GALRANIA.Common.Kofax
     /// </summary>
     internal string TifFileName(int format)
     {
-      if (TiffUncompressed != format)
+      Compression compression;
+      switch (format)
       {
-        throw new Exception(string.Format("Unknown TIFF format: {0}.", format));
+        case TiffUncompressed:
+          compression = Compression.NONE;
+          break;
+        case TiffGroup3:
+          compression = Compression.CCITTFAX3;
+          break;
+        case TiffGroup4:
+          compression = Compression.CCITTFAX4;
+          break;
+        default:
+          throw new Exception(string.Format("Unknown TIFF format: {0}.", format));
       }
 
       // The host copies the pages into "(folder)/(document id as X8)/(page from 1).TIF".
@@ -198,7 +214,7 @@ namespace GALRANIA.Common.Kofax
           pages.Add(new Tiff(Path.Combine(pageFolder, page + ".TIF")).Image);
         }
         string fileName = TempDirectory.NewFileName(".tif");
-        Tiff.SaveUncompressed(fileName, pages);
+        Tiff.Save(fileName, pages, compression);
         return fileName;
       }
       finally
