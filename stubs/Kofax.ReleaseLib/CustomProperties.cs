@@ -73,7 +73,7 @@ namespace Kofax.ReleaseLib
       {
         lines.Add(Escape(pair.Key) + "=" + Escape(pair.Value));
       }
-      File.WriteAllLines(fileName, lines.ToArray(), Encoding.UTF8);
+      File.WriteAllLines(fileName, lines.ToArray());
     }
 
     private static string Escape(string text)

@@ -77,7 +77,7 @@ namespace Kofax.ReleaseLib
       {
         lines.Add(string.Join("\t", new[] { link.Destination, link.SourceType.ToString(), link.Source }));
       }
-      File.WriteAllLines(fileName, lines.ToArray(), Encoding.UTF8);
+      File.WriteAllLines(fileName, lines.ToArray());
     }
   }
 }
