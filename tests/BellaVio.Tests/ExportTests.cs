@@ -204,7 +204,7 @@ namespace BellaVio.Tests
     /// The tests start behind the first document's licence check, with the temp folder that the
     /// first document's settings open
     /// </summary>
-    private static void BehindLicence(ExporterExport export)
+    internal static void BehindLicence(ExporterExport export)
     {
       GALRANIA.Common.TempDirectory.Open(ExporterSettings.Exporter.Id, 1000);
       typeof(ExporterExport).GetField("m_Initialized", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(export, true);

@@ -9,18 +9,25 @@ namespace BellaVio.Tests
   public class GmailTests
   {
     [Fact]
-    public void LoginGetsTheTokenFromTheHelperAndReachesGmail()
+    public void ExportGetsTheTokenFromTheHelperAndReachesGmail()
     {
       Support.Install.Register();
-      // As the setup dialog and the export settings do before any sign-in.
-      GALRANIA.Common.TempDirectory.Open(ExporterSettings.Exporter.Id, 1000);
-      using (Rebex.Net.Imap imap = new Rebex.Net.Imap())
-      using (Rebex.Net.Smtp smtp = new Rebex.Net.Smtp())
+      Kofax.ReleaseLib.ReleaseSetupData saved = Support.Host.Saved(25, s =>
       {
-        Exception exc = Assert.ThrowsAny<Exception>(() => BellaVio.Gmail.GmailConnector.Login("someone@example.test", imap, smtp));
-        Assert.NotEqual("Missing access token", exc.Message);
-        Assert.Contains("imap.gmail.com", exc.ToString());
-      }
+        s.ServerType = ExporterSettings.ServerTypeValue.Gmail;
+        s.UserName = "someone@example.test";
+      });
+      ExporterExport export = new ExporterExport();
+      string console = Support.Host.Sta(() =>
+      {
+        export.OpenScript();
+        ExportTests.BehindLicence(export);
+        export.DocumentData = Support.Host.Document(saved, 1, new System.Collections.Generic.Dictionary<string, string> { { "Email", "a@example.test" } });
+        Assert.Equal(Kofax.ReleaseLib.KfxReturnValue.KFX_ERR_CONNECTOR, export.ReleaseDoc());
+      });
+      // Past the helper's token, the connection to Gmail fails for want of network.
+      Assert.DoesNotContain("Missing access token", console);
+      Assert.Contains("imap.gmail.com", console);
     }
 
     [Fact]
