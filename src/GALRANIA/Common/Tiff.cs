@@ -108,20 +108,7 @@ namespace GALRANIA.Common
           graphics.Clear(Color.White);
           graphics.DrawImage(page, new Rectangle(0, 0, rgb.Width, rgb.Height));
         }
-        int rowLength = rgb.Width * 3;
-        byte[] pixels = new byte[rowLength * rgb.Height];
-        BitmapData data = rgb.LockBits(new Rectangle(0, 0, rgb.Width, rgb.Height), ImageLockMode.ReadOnly, PixelFormat.Format24bppRgb);
-        try
-        {
-          for (int y = 0; y < rgb.Height; y++)
-          {
-            Marshal.Copy(new IntPtr(data.Scan0.ToInt64() + (long)y * data.Stride), pixels, y * rowLength, rowLength);
-          }
-        }
-        finally
-        {
-          rgb.UnlockBits(data);
-        }
+        byte[] pixels = Rows(rgb, PixelFormat.Format24bppRgb, rgb.Width * 3);
         // The bitmap holds blue, green, red: TIFF wants red, green, blue.
         for (int i = 0; i < pixels.Length; i += 3)
         {
@@ -140,19 +127,26 @@ namespace GALRANIA.Common
     {
       Color zero = page.Palette.Entries[0];
       whiteIsZero = zero.GetBrightness() > 0.5f;
-      int rowLength = (page.Width + 7) / 8;
-      byte[] pixels = new byte[rowLength * page.Height];
-      BitmapData data = page.LockBits(new Rectangle(0, 0, page.Width, page.Height), ImageLockMode.ReadOnly, PixelFormat.Format1bppIndexed);
+      return Rows(page, PixelFormat.Format1bppIndexed, (page.Width + 7) / 8);
+    }
+
+    /// <summary>
+    /// The bitmap's rows in that pixel format, each rowLength bytes, without the stride's padding
+    /// </summary>
+    private static byte[] Rows(Bitmap bitmap, PixelFormat format, int rowLength)
+    {
+      byte[] pixels = new byte[rowLength * bitmap.Height];
+      BitmapData data = bitmap.LockBits(new Rectangle(0, 0, bitmap.Width, bitmap.Height), ImageLockMode.ReadOnly, format);
       try
       {
-        for (int y = 0; y < page.Height; y++)
+        for (int y = 0; y < bitmap.Height; y++)
         {
           Marshal.Copy(new IntPtr(data.Scan0.ToInt64() + (long)y * data.Stride), pixels, y * rowLength, rowLength);
         }
       }
       finally
       {
-        page.UnlockBits(data);
+        bitmap.UnlockBits(data);
       }
       return pixels;
     }

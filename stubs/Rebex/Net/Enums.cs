@@ -1,8 +1,10 @@
 // Replacement for the Rebex enums SslMode, TlsVersion, SmtpAuthentication and ImapAuthentication
-// (Rebex.Net), handing on to MailKit: they are mapped to MailKit's socket options and SSL protocols.
+// (Rebex.Net), handing on to MailKit: they are mapped to MailKit's socket options and SSL protocols,
+// and MailKit's sessions are closed here.
 using System;
 using System.Security.Authentication;
 
+using MailKit;
 using MailKit.Security;
 
 namespace Rebex.Net
@@ -52,6 +54,26 @@ namespace Rebex.Net
 
   internal static class NetMapping
   {
+    /// <summary>
+    /// Ends a session: QUIT or LOGOUT when still connected (a failure there does not matter, the
+    /// session is closed anyway), then frees the client
+    /// </summary>
+    internal static void Close(MailService client)
+    {
+      try
+      {
+        if (client.IsConnected)
+        {
+          client.Disconnect(true);
+        }
+      }
+      catch (Exception)
+      {
+      }
+
+      client.Dispose();
+    }
+
     internal static SecureSocketOptions ToSocketOptions(SslMode mode)
     {
       switch (mode)

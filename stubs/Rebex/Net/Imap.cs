@@ -69,16 +69,7 @@ namespace Rebex.Net
     /// </summary>
     public void Connect(string host, SslMode mode)
     {
-      Connect(host, mode == SslMode.Implicit ? 993 : 143, mode);
-    }
-
-    public void Connect(string host, int port, SslMode mode)
-    {
-      if (port <= 0)
-      {
-        port = mode == SslMode.Implicit ? 993 : 143;
-      }
-
+      int port = mode == SslMode.Implicit ? 993 : 143;
       m_Client.Connect(host, port, NetMapping.ToSocketOptions(mode));
     }
 
@@ -143,19 +134,7 @@ namespace Rebex.Net
 
     public void Dispose()
     {
-      try
-      {
-        if (m_Client.IsConnected)
-        {
-          m_Client.Disconnect(true);
-        }
-      }
-      catch (Exception)
-      {
-        // The session is closed anyway; a failing LOGOUT does not matter.
-      }
-
-      m_Client.Dispose();
+      NetMapping.Close(m_Client);
     }
 
     private IMailFolder SelectedFolder()

@@ -48,7 +48,7 @@ namespace Rebex.Net
     /// </summary>
     public void Connect(string host, SslMode mode)
     {
-      Connect(host, mode == SslMode.Implicit ? 465 : 587, mode);
+      Connect(host, 0, mode);
     }
 
     /// <summary>
@@ -89,19 +89,7 @@ namespace Rebex.Net
 
     public void Dispose()
     {
-      try
-      {
-        if (m_Client.IsConnected)
-        {
-          m_Client.Disconnect(true);
-        }
-      }
-      catch (Exception)
-      {
-        // The session is closed anyway; a failing QUIT does not matter.
-      }
-
-      m_Client.Dispose();
+      NetMapping.Close(m_Client);
     }
   }
 }

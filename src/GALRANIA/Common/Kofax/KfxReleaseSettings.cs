@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
-using System.Globalization;
 using System.IO;
 using System.Linq;
 using BitMiracle.LibTiff.Classic;
@@ -118,10 +117,17 @@ namespace GALRANIA.Common.Kofax
         {
           return KfxApplication.Capture;
         }
-        string key = CallerKey();
-        return m_Data.CustomProperties.Contains(key)
-          ? (KfxApplication)int.Parse(m_Data.CustomProperties[key], NumberStyles.Integer, CultureInfo.InvariantCulture)
-          : KfxApplication.Capture;
+        using (Deserializer d = new Deserializer(Exporter().Id, m_Data.CustomProperties))
+        {
+          try
+          {
+            return (KfxApplication)d.ReadInt32(CallerName);
+          }
+          catch (KeyNotFoundException)
+          {
+            return KfxApplication.Capture;
+          }
+        }
       }
     }
 
@@ -130,7 +136,10 @@ namespace GALRANIA.Common.Kofax
     /// </summary>
     internal void SaveCaller()
     {
-      CustomProperties[CallerKey()] = ((int)Caller).ToString(CultureInfo.InvariantCulture);
+      using (Serializer s = new Serializer(Exporter().Id, CustomProperties))
+      {
+        s.Write(CallerName, (int)Caller);
+      }
     }
 
     /// <summary>
@@ -251,11 +260,6 @@ namespace GALRANIA.Common.Kofax
     private ExporterInfo Exporter()
     {
       return m_Exporter ?? ExporterInfo.Current;
-    }
-
-    private string CallerKey()
-    {
-      return Exporter().Id + "." + CallerName;
     }
 
     /// <summary>
