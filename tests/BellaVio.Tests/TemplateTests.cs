@@ -47,13 +47,22 @@ namespace BellaVio.Tests
       Host.Sta(() =>
       {
         using (ContextMenuStrip menu = new ContextMenuStrip())
-        using (TextBox text = new TextBox { Text = "Invoice 42" })
+        using (Form form = new Form())
+        using (TextBox text = new TextBox())
         {
+          // Shown and never focused (the button takes the focus), as the dialog's boxes: each pick goes
+          // in at the caret, after the one before.
+          form.Controls.Add(new Button());
+          form.Controls.Add(text);
+          form.Show();
           EvaluateFileName.Instance.UpdateMenu(menu, (sender, e) => EvaluateText.UpdateText(text, (ToolStripMenuItem)sender), Values);
-          text.Select(8, 2);
           ToolStripMenuItem customer = (ToolStripMenuItem)menu.Items[menu.Items.Count - 1];
           customer.PerformClick();
-          Assert.Equal("Invoice {@Customer}", text.Text);
+          menu.Items[0].PerformClick();
+          Assert.Equal("{@Customer}{BatchName}", text.Text);
+          text.Select(0, 11);
+          menu.Items[0].PerformClick();
+          Assert.Equal("{BatchName}{BatchName}", text.Text);
         }
       });
     }

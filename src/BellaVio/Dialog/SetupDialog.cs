@@ -689,6 +689,7 @@ namespace BellaVio.Dialog
             location.Offset(0, btnFileName.Height);
             location.Offset(tab.Location);
             location.Offset(tabAttachment.Location);
+            location.Offset(panelImageFileName.Location);
 
             popupMenuFileName.Show(PointToScreen(location));
         }

@@ -46,7 +46,10 @@ namespace GALRANIA.Common
     internal static void UpdateText(TextBox textBox, ToolStripMenuItem item)
     {
       textBox.SelectedText = (string)item.Tag;
+      var caret = textBox.SelectionStart;
       textBox.Focus();
+      // The first focus of a text box selects all of it: the caret goes back after the tag.
+      textBox.Select(caret, 0);
     }
 
     /// <summary>
