@@ -314,7 +314,10 @@ namespace BellaVio
                                 // The whole bitmap is filled with the border colour first. The
                                 // page image is then drawn over the inner rectangle, so only the
                                 // border strip keeps the colour.
-                                g.FillRectangle(new System.Drawing.SolidBrush(settings.ThumbnailBorderColor), new System.Drawing.Rectangle(0, 0, img.Width, img.Height));
+                                using (System.Drawing.SolidBrush brush = new System.Drawing.SolidBrush(settings.ThumbnailBorderColor))
+                                {
+                                    g.FillRectangle(brush, new System.Drawing.Rectangle(0, 0, img.Width, img.Height));
+                                }
                                 g.DrawImage(
                                     tiff.Image,
                                     new System.Drawing.Rectangle(
@@ -339,6 +342,8 @@ namespace BellaVio
                                 .Replace(thumbnailIndexField, "cid:" + thumbnailContentId)
                                 .Replace(thumbnailWidthIndexField, img.Width.ToString())
                                 .Replace(thumbnailHeightIndexField, img.Height.ToString());
+                            img.Dispose();
+                            tiff.Image.Dispose();
                             LinkedResource thumbnail = new LinkedResource(thumbnailFileName, "image/jpeg");
                             thumbnail.ContentId = thumbnailContentId;
                             message.Resources.Add(thumbnail);

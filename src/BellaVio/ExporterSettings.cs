@@ -793,6 +793,7 @@ namespace BellaVio
                 this.FileName = dlg.FileName;
                 this.FileType = dlg.FileType;
                 this.TifFormat = dlg.TifFormat;
+                dlg.Dispose();
 
                 // Saving right away writes the new values and links to the host settings through
                 // Serialize and Apply.
@@ -801,6 +802,7 @@ namespace BellaVio
                 return true;
             }
 
+            dlg.Dispose();
             return false;
         }
 

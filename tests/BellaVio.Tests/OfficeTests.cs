@@ -26,7 +26,10 @@ namespace BellaVio.Tests
       Assert.Equal("refresh-1", read.RefreshToken);
       Assert.Equal(time, read.AccessTime);
       Assert.Equal(time.AddHours(1), read.AccessExpiration);
-      Assert.False(OfficeUser.UserInfo("nobody." + Guid.NewGuid().ToString("N")).HasConnectInfo);
+      string nobody = "nobody." + Guid.NewGuid().ToString("N");
+      OfficeUser first = OfficeUser.UserInfo(nobody);
+      Assert.False(first.HasConnectInfo);
+      Assert.Equal(nobody, first.Name);
     }
 
     [Fact]

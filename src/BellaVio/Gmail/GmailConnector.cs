@@ -60,8 +60,13 @@ namespace BellaVio.Gmail
 
         string guid = ((GuidAttribute)Attribute.GetCustomAttribute(Assembly.GetExecutingAssembly(), typeof(GuidAttribute), false)).Value;
         // The install folder comes from the registry entry under this assembly's own Guid
-        // attribute.
-        string installDirectory = Path.GetDirectoryName(RegistryValue(string.Format("SOFTWARE\\DorreNia\\{0}", guid), "InstallLocation"));
+        // attribute; a missing entry is reported here.
+        string installLocation = RegistryValue(string.Format("SOFTWARE\\DorreNia\\{0}", guid), "InstallLocation");
+        if (string.IsNullOrEmpty(installLocation))
+        {
+          throw new Exception(string.Format("Missing install location in the registry: HKLM\\SOFTWARE\\DorreNia\\{0}", guid));
+        }
+        string installDirectory = Path.GetDirectoryName(installLocation);
 
         Process process = new Process();
         process.StartInfo.FileName = Path.Combine(Path.Combine(installDirectory, "bin"), "BellaVio_Ext.exe");
@@ -69,6 +74,8 @@ namespace BellaVio.Gmail
         process.Start();
         // Waits with no timeout until the helper exits, so a hung helper blocks this call.
         process.WaitForExit();
+        int exitCode = process.ExitCode;
+        process.Dispose();
 
         // An exception serialized by the helper is checked before the exit code and thrown here.
         Exception exc = ExternalExeException.Deserialize(errorFile);
@@ -77,7 +84,7 @@ namespace BellaVio.Gmail
           throw exc;
         }
 
-        if ((0 == process.ExitCode) && File.Exists(infoFile))
+        if ((0 == exitCode) && File.Exists(infoFile))
         {
           string[] accessInfo = File.ReadAllLines(infoFile);
           // The info file must hold at least three lines: access token, email address and initial
@@ -89,8 +96,8 @@ namespace BellaVio.Gmail
       }
       finally
       {
-        // The error file is not deleted here.
         Utilities.DeleteFile(tempFile);
+        Utilities.DeleteFile(errorFile);
         Utilities.DeleteFile(infoFile);
       }
     }

@@ -25,9 +25,9 @@ namespace BellaVio.Office
       // This sets the protocol for the whole process, not just this request.
       ServicePointManager.SecurityProtocol = SecurityProtocolType.Tls12;
 
-      // Keys and values are joined as they are, with no URL encoding, so they must not contain
-      // '&', '=' or other reserved characters.
-      byte[] data = Encoding.UTF8.GetBytes(string.Join("&", parameters.Select(kvp => kvp.Key + "=" + kvp.Value).ToArray()));
+      // Keys and values are URL encoded, so '&', '=', '+' and other reserved characters reach the
+      // server as they are.
+      byte[] data = Encoding.UTF8.GetBytes(string.Join("&", parameters.Select(kvp => Uri.EscapeDataString(kvp.Key) + "=" + Uri.EscapeDataString(kvp.Value)).ToArray()));
       HttpWebRequest request = (HttpWebRequest) WebRequest.Create(url);
       request.Method = "POST";
       request.ContentType = "application/x-www-form-urlencoded";
@@ -63,9 +63,10 @@ namespace BellaVio.Office
       catch (WebException exc)
       {
         // Only JSON error bodies are inspected; any other failure goes up as the original
-        // WebException.
+        // WebException, with its response closed so that its connection is released.
         if ((exc.Response == null) || ("application/json" != exc.Response.ContentType))
         {
+          exc.Response?.Close();
           throw;
         }
 

@@ -91,7 +91,7 @@ namespace BellaVio.Office
 
         string[] data = File.ReadAllLines(TokensFile(userName), Encoding.UTF8);
         // Only the version "0" layout is read; any other version, a missing file, or a short or
-        // bad file gives an empty user.
+        // bad file gives a user of that name without tokens.
         if (data[0] == versionCurrent.ToString())
         {
           OfficeUser user = new OfficeUser(userName);
@@ -109,7 +109,7 @@ namespace BellaVio.Office
       {
       }
 
-      return new OfficeUser();
+      return new OfficeUser(userName);
     }
 
     /// <summary>
