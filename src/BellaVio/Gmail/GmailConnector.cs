@@ -61,10 +61,11 @@ namespace BellaVio.Gmail
         string guid = ((GuidAttribute)Attribute.GetCustomAttribute(Assembly.GetExecutingAssembly(), typeof(GuidAttribute), false)).Value;
         // The install folder comes from the registry entry under this assembly's own Guid
         // attribute; a missing entry is reported here.
-        string installLocation = RegistryValue(string.Format("SOFTWARE\\DorreNia\\{0}", guid), "InstallLocation");
+        string keyName = string.Format("SOFTWARE\\DorreNia\\{0}", guid);
+        string installLocation = RegistryValue(keyName, "InstallLocation");
         if (string.IsNullOrEmpty(installLocation))
         {
-          throw new Exception(string.Format("Missing install location in the registry: HKLM\\SOFTWARE\\DorreNia\\{0}", guid));
+          throw new Exception("Missing install location in the registry: HKLM\\" + keyName);
         }
         string installDirectory = Path.GetDirectoryName(installLocation);
 
