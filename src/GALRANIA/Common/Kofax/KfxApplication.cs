@@ -1,5 +1,5 @@
-using System;using System.Collections.Generic;using System.Linq;using System.Text;using System.Runtime.InteropServices ;using Kofax.ReleaseLib ;namespace GALRANIA.Common.Kofax{
-
+namespace GALRANIA.Common.Kofax
+{
 	/// <summary>
 	/// Values are explicit, so reordering members keeps each number unchanged.
 	/// </summary>
