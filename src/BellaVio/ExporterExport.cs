@@ -3,7 +3,6 @@ namespace BellaVio
     using Kofax.ReleaseLib;
     using Rebex.Mail;
 
-    using GALRANIA;
     using GALRANIA.Common;
     using GALRANIA.Common.Kofax;
     using BellaVio.Gmail;
@@ -236,7 +235,7 @@ namespace BellaVio
 
                     message.To = new Rebex.Mime.Headers.MailAddressCollection();
 
-                    if (settings.ReadReceipt == true)
+                    if (settings.ReadReceipt)
                     {
                         message.Headers.Add("Disposition-Notification-To", settings.From);
                     }
@@ -369,7 +368,7 @@ namespace BellaVio
                             messageHtml = messageHtml.Replace(imageFromDiskIndexField, "cid:" + imageContentId);
                             LinkedResource image = new LinkedResource(
                                 settings.ImageFileName, 
-                                Mime.Type(System.IO.Path.GetExtension(settings.ImageFileName)));
+                                Mime.Type(Path.GetExtension(settings.ImageFileName)));
                             image.ContentId = imageContentId;
                             message.Resources.Add(image);
                         }
@@ -501,9 +500,8 @@ namespace BellaVio
                 default:
                     // Plain SMTP uses the configured host, port and SSL mode. Login happens only
                     // when a user name is set.
-                    var port = settings.Port;
                     smtp.Settings.SslAllowedVersions = settings.SslAllowedVersions;
-                    smtp.Connect(settings.ServerAddress, port, (Rebex.Net.SslMode)settings.Ssl);
+                    smtp.Connect(settings.ServerAddress, settings.Port, (Rebex.Net.SslMode)settings.Ssl);
                     if (!string.IsNullOrEmpty(settings.UserName))
                     {
                         smtp.Login(settings.UserName, settings.Password);

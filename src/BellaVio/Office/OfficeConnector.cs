@@ -18,14 +18,12 @@ namespace BellaVio.Office
     internal const string RedirectUrl = "https://www.login-redirect.example/Azure-login/";
     internal static string LoginUrl(bool forceLogin)
     {
-      // Only placeholders {1}, {2}, {3} and {7} are used; the null arguments exist only to fill
-      // the unused index positions.
       return string.Format(
-        "{1}?response_type=code&client_id={2}&redirect_uri={3}"
+        "{0}?response_type=code&client_id={1}&redirect_uri={2}"
         + "&scope=https://outlook.office365.com/SMTP.Send profile email openid offline_access user.read"
         + (forceLogin ? "&prompt=login" : "")
-        + "&state={7}"
-        , null, "https://login.microsoftonline.com/organizations/oauth2/v2.0/authorize", ClientId, RedirectUrl, null, null, null, ConnectState
+        + "&state={3}"
+        , "https://login.microsoftonline.com/organizations/oauth2/v2.0/authorize", ClientId, RedirectUrl, ConnectState
         );
     }
     /// <summary>
@@ -181,7 +179,7 @@ namespace BellaVio.Office
         string accessToken = Convert.ToString(jsonObject["access_token"]);
         string refreshToken = Convert.ToString(jsonObject["refresh_token"]);
         int accessDurationSeconds = Convert.ToInt32(jsonObject["expires_in"]);
-        string idToken = Convert.ToString((jsonObject["id_token"]));
+        string idToken = Convert.ToString(jsonObject["id_token"]);
         // The id_token is a JWT; its second dot-separated part is the payload that carries the
         // email claim.
         string payload = idToken.Split('.')[1];
