@@ -115,7 +115,7 @@ namespace BellaVio.Dialog
             selectAllToolStripMenuItem1 = new ToolStripMenuItem();
             toolStripSeparator6 = new ToolStripSeparator();
             tipMessageHtml = new PictureBox();
-            txtHtmlMessage = new WebBrowser();
+            browserHtmlMessage = new WebBrowser();
             lblHtmlMessage = new Label();
             lblBorder = new TextBox();
             tabAttachment = new TabPage();
@@ -856,7 +856,7 @@ namespace BellaVio.Dialog
             // 
             // splitMessagePreview.Panel2
             // 
-            splitMessagePreview.Panel2.Controls.Add(txtHtmlMessage);
+            splitMessagePreview.Panel2.Controls.Add(browserHtmlMessage);
             splitMessagePreview.Panel2.Controls.Add(lblHtmlMessage);
             splitMessagePreview.Panel2.Controls.Add(lblBorder);
             splitMessagePreview.Size = new System.Drawing.Size(650, 306);
@@ -971,16 +971,16 @@ namespace BellaVio.Dialog
             tipMessageHtml.TabStop = false;
             toolTip.SetToolTip(tipMessageHtml, resources.GetString("tipMessageHtml.ToolTip"));
             // 
-            // txtHtmlMessage
+            // browserHtmlMessage
             // 
-            txtHtmlMessage.AllowWebBrowserDrop = false;
-            txtHtmlMessage.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
-            txtHtmlMessage.Location = new System.Drawing.Point(172, 40);
-            txtHtmlMessage.MinimumSize = new Size(20, 20);
-            txtHtmlMessage.Name = "txtHtmlMessage";
-            txtHtmlMessage.Size = new System.Drawing.Size(294, 37);
-            txtHtmlMessage.TabIndex = 2;
-            txtHtmlMessage.TabStop = false;
+            browserHtmlMessage.AllowWebBrowserDrop = false;
+            browserHtmlMessage.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
+            browserHtmlMessage.Location = new System.Drawing.Point(172, 40);
+            browserHtmlMessage.MinimumSize = new Size(20, 20);
+            browserHtmlMessage.Name = "browserHtmlMessage";
+            browserHtmlMessage.Size = new System.Drawing.Size(294, 37);
+            browserHtmlMessage.TabIndex = 2;
+            browserHtmlMessage.TabStop = false;
             // 
             // lblHtmlMessage
             // 
@@ -1281,7 +1281,7 @@ namespace BellaVio.Dialog
         private System.Windows.Forms.Label lblMessageHtml;
         private System.Windows.Forms.TextBox lblBorder;
         private System.Windows.Forms.Label lblHtmlMessage;
-        private System.Windows.Forms.WebBrowser txtHtmlMessage;
+        private System.Windows.Forms.WebBrowser browserHtmlMessage;
         private System.Windows.Forms.TextBox txtSampleFileName;
         private System.Windows.Forms.Button btnFileName;
         private System.Windows.Forms.TextBox txtFileName;

@@ -24,7 +24,7 @@ namespace BellaVio.Dialog
 
         #region Properties
 
-        private readonly GALRANIA.Common.Kofax.KfxIndexField[] m_IndexFieldNames = new GALRANIA.Common.Kofax.KfxIndexField[0];
+        private readonly GALRANIA.Common.Kofax.KfxIndexField[] m_IndexFields = new GALRANIA.Common.Kofax.KfxIndexField[0];
         private readonly GALRANIA.Common.Kofax.KfxIndexValue[] m_IndexFieldValues = new GALRANIA.Common.Kofax.KfxIndexValue[0];
         private readonly BellaVio.Office.OfficeConnection m_OfficeConnection = new Office.OfficeConnection();
 
@@ -86,12 +86,12 @@ namespace BellaVio.Dialog
             {
                 // Each server type keeps its own user name control, so the value read depends on
                 // the current server type.
-                if (1 == ServerType)
+                if (ExporterSettings.ServerTypeValue.Gmail == ServerType)
                 {
                     return txtGmailUserName.Text.Trim();
                 }
 
-                if (2 == ServerType)
+                if (ExporterSettings.ServerTypeValue.Office365 == ServerType)
                 {
                     return txtOfficeUserName.Text.Trim();
                 }
@@ -284,15 +284,15 @@ namespace BellaVio.Dialog
             }
             set
             {
-                // For -1, format 5 is selected if listed, otherwise format 0. If neither is in the
-                // list the selection is left unchanged.
+                // For -1, CCITT Group 4 is selected if listed, otherwise format 0. If neither is in
+                // the list the selection is left unchanged.
                 if (-1 != value)
                 {
                     SelectTifFormat(value);
                     return;
                 }
                 // Select default format
-                if (SelectTifFormat(5)) return;
+                if (SelectTifFormat(GALRANIA.Common.Kofax.KfxReleaseSettings.TiffGroup4)) return;
                 SelectTifFormat(0);
             }
         }
@@ -318,7 +318,7 @@ namespace BellaVio.Dialog
         #region Init/Clean
         internal SetupDialog(GALRANIA.Common.Kofax.KfxReleaseSettings releaseSettings)
         {
-            GALRANIA.Common.TempDirectory.Open(ExporterSettings.Exporter.Id, 1000);
+            GALRANIA.Common.TempDirectory.Open(ExporterSettings.Exporter.Id, GALRANIA.Common.Kofax.KfxReleaseSettings.TempFileCount);
 
             InitializeComponent();
             BackColor = GALRANIA.Common.Utilities.BackgroundColor;
@@ -329,11 +329,11 @@ namespace BellaVio.Dialog
                 GALRANIA.Common.Utilities.SpecialName.ExportLogDirectory, ExporterSettings.Exporter.Id);
 
             lstTifFormat.Items.AddRange(releaseSettings.ImageMultiPageFileFormats);
-            m_IndexFieldNames = releaseSettings.DocumentIndexFields;
+            m_IndexFields = releaseSettings.DocumentIndexFields;
             // Each field is paired with "@" plus its name as the sample value in previews. Field
             // "Name" shows as "@Name".
-            m_IndexFieldValues = m_IndexFieldNames
-                .Select(fieldName => new GALRANIA.Common.Kofax.KfxIndexValue(fieldName.Name, @"@" + fieldName.Name)).ToArray();
+            m_IndexFieldValues = m_IndexFields
+                .Select(field => new GALRANIA.Common.Kofax.KfxIndexValue(field.Name, @"@" + field.Name)).ToArray();
 
             EvaluateSubject.Instance.UpdateMenu(popupMenuSubject, popupMenuSubject_ItemClick, m_IndexFieldValues);
             EvaluateFileName.Instance.UpdateMenu(popupMenuFileName, popupMenuFileName_ItemClick, m_IndexFieldValues);
@@ -346,7 +346,7 @@ namespace BellaVio.Dialog
             m_SetupStart = DateTime.Now;
 
             // The combo holds the field objects, so To returns their display text, not an object.
-            lstTo.Items.AddRange(m_IndexFieldNames);
+            lstTo.Items.AddRange(m_IndexFields);
         }
 
         /// <summary>
@@ -356,10 +356,10 @@ namespace BellaVio.Dialog
         {
             var subMenuInsertIndexField = new ToolStripMenuItem("Insert index field");
 
-            foreach (var indexFieldItem in m_IndexFieldNames
-                .Select(fieldName => new ToolStripMenuItem(fieldName.Name, null, OnTextInsertIndexField_Click)
+            foreach (var indexFieldItem in m_IndexFields
+                .Select(field => new ToolStripMenuItem(field.Name, null, OnTextInsertIndexField_Click)
                 {
-                    Tag = fieldName.Name
+                    Tag = field.Name
                 }))
             {
                 subMenuInsertIndexField.DropDownItems.Add(indexFieldItem);
@@ -430,40 +430,40 @@ namespace BellaVio.Dialog
         private void UpdatePopupMenuMessageHtml()
         {
             var subMenuInsertIndexField = new ToolStripMenuItem("Index value");
-            foreach (var indexFieldItem in m_IndexFieldNames
-                .Select(fieldName => new ToolStripMenuItem(fieldName.Name, null, OnHtmlInsertIndexField_Click)
+            foreach (var indexFieldItem in m_IndexFields
+                .Select(field => new ToolStripMenuItem(field.Name, null, OnHtmlInsertIndexField_Click)
                 {
-                    Tag = fieldName.Name
+                    Tag = field.Name
                 }))
             {
                 subMenuInsertIndexField.DropDownItems.Add(indexFieldItem);
 
             }
 
-            var fileFromFilesubMenuInsertIndexField = new ToolStripMenuItem("Image");
+            var subMenuInsertImage = new ToolStripMenuItem("Image");
 
             // The tags are inserted as "[Image From Disk]" and "[Document Thumbnail]". RefreshHtml
             // and btnImageSetup_Click test for exactly these strings, so the spellings must stay
             // identical.
-            fileFromFilesubMenuInsertIndexField.DropDownItems.Add(
+            subMenuInsertImage.DropDownItems.Add(
                 new ToolStripMenuItem("From disk", null, OnHtmlInsertIndexField_Click)
                     { Tag = "Image From Disk" });
 
-            fileFromFilesubMenuInsertIndexField.DropDownItems.Add(
+            subMenuInsertImage.DropDownItems.Add(
                 new ToolStripMenuItem("Document thumbnail", null, OnHtmlInsertIndexField_Click)
                     { Tag = "Document Thumbnail" });
 
-            fileFromFilesubMenuInsertIndexField.DropDownItems.Add(
+            subMenuInsertImage.DropDownItems.Add(
                 new ToolStripMenuItem("Document thumbnail width", null, OnHtmlInsertIndexField_Click)
                     { Tag = "Document Thumbnail Width" });
 
-            fileFromFilesubMenuInsertIndexField.DropDownItems.Add(
+            subMenuInsertImage.DropDownItems.Add(
                 new ToolStripMenuItem("Document thumbnail height", null, OnHtmlInsertIndexField_Click)
                     { Tag = "Document Thumbnail Height" });
 
             var subInsert = new ToolStripMenuItem("Insert");
             subInsert.DropDownItems.Add(subMenuInsertIndexField);
-            subInsert.DropDownItems.Add(fileFromFilesubMenuInsertIndexField);
+            subInsert.DropDownItems.Add(subMenuInsertImage);
             popupMenuMessageHtml.Items.Add(subInsert);
         }
 
@@ -534,8 +534,8 @@ namespace BellaVio.Dialog
 
             // The browser sits 1 pixel inside the lblBorder text box on every side, so that box's
             // border frames the preview.
-            txtHtmlMessage.Location = new Point(lblBorder.Location.X + 1, lblBorder.Location.Y + 1);
-            txtHtmlMessage.Size = new Size(lblBorder.Size.Width - 2, lblBorder.Size.Height - 2);
+            browserHtmlMessage.Location = new Point(lblBorder.Location.X + 1, lblBorder.Location.Y + 1);
+            browserHtmlMessage.Size = new Size(lblBorder.Size.Width - 2, lblBorder.Size.Height - 2);
 
             // The license check runs on the first timer tick, after the form has loaded, and the
             // timer is stopped at once so it runs only once.
@@ -798,13 +798,13 @@ namespace BellaVio.Dialog
                                     }
 
                                     break;
-                                case 1:
+                                case ExporterSettings.ServerTypeValue.Gmail:
                                     // Gmail with OAuth
                                     var gmail = Gmail.GmailConnector.Login(UserName, imap, smtp);
                                     txtGmailUserName.Text = gmail;
                                     message.From = new Rebex.Mime.Headers.MailAddressCollection { { new Rebex.Mime.Headers.MailAddress(gmail, message.From[0].DisplayName) } };
                                     break;
-                                case 2:
+                                case ExporterSettings.ServerTypeValue.Office365:
                                     // Office with OAuth
                                     OfficeConnect(smtp, false);
                                     // For Office the sender becomes UserName, which for this
@@ -825,7 +825,7 @@ namespace BellaVio.Dialog
                         // Gmail sent folder by Message-ID among messages that arrived today and
                         // deleted. If it is not found an exception is raised, even though the mail
                         // was sent.
-                        if (1 == ServerType && !chkKeepOutgoing.Checked)
+                        if (ExporterSettings.ServerTypeValue.Gmail == ServerType && !chkKeepOutgoing.Checked)
                         {
                             imap.SelectFolder("[Gmail]/Sent Mail");
                             var sentMail = imap.Search(Rebex.Net.ImapSearchParameter.Arrived(DateTime.Now)).FirstOrDefault(msg => msg.MessageId.Id == message.MessageId.Id);
@@ -955,7 +955,7 @@ namespace BellaVio.Dialog
         private void btnCc_Click(object sender, EventArgs e)
         {
             // The Cc dialog edits its own copy. The result is applied only when it returns OK.
-            var cc = new CcListSetupDialog(m_IndexFieldNames) { Cc = Cc };
+            var cc = new CcListSetupDialog(m_IndexFields) { Cc = Cc };
             if (DialogResult.OK == cc.ShowDialog())
             {
                 Cc = cc.Cc;
@@ -977,14 +977,14 @@ namespace BellaVio.Dialog
             btnImageSetup.Enabled = txtMessageHtml.Text.Contains("[Document Thumbnail]") || txtMessageHtml.Text.Contains("[Image From Disk]");
             // Navigating to about:blank and writing an empty document clears the previous page
             // before the new DocumentText is loaded.
-            txtHtmlMessage.Navigate("about:blank");
-            if (null != txtHtmlMessage.Document)
+            browserHtmlMessage.Navigate("about:blank");
+            if (null != browserHtmlMessage.Document)
             {
-                txtHtmlMessage.Document.Write(string.Empty);
+                browserHtmlMessage.Document.Write(string.Empty);
             }
             // The preview shows the chosen image path in place of "[Image From Disk]". While
             // ImageFileName is null, String.Replace removes the placeholder instead.
-            txtHtmlMessage.DocumentText = txtMessageHtml.Text.Replace("[Image From Disk]", ImageFileName);
+            browserHtmlMessage.DocumentText = txtMessageHtml.Text.Replace("[Image From Disk]", ImageFileName);
         }
         #endregion
 
@@ -1128,7 +1128,7 @@ namespace BellaVio.Dialog
                         false,
                         100,
                         30,
-                        forceLogin ? new BellaVio.Office.OfficeUser() { } : BellaVio.Office.OfficeUser.UserInfo(txtOfficeUserName.Text));
+                        forceLogin ? new BellaVio.Office.OfficeUser() : BellaVio.Office.OfficeUser.UserInfo(txtOfficeUserName.Text));
 
                     if (m_OfficeConnection.Connected)
                     {
@@ -1167,8 +1167,8 @@ namespace BellaVio.Dialog
         {
             // The three panels overlap at the same location. Exactly one is visible and enabled
             // for the current server type.
-            panelOffice.Visible = panelOffice.Enabled = 2 == ServerType;
-            panelGmail.Visible = panelGmail.Enabled = 1 == ServerType;
+            panelOffice.Visible = panelOffice.Enabled = ExporterSettings.ServerTypeValue.Office365 == ServerType;
+            panelGmail.Visible = panelGmail.Enabled = ExporterSettings.ServerTypeValue.Gmail == ServerType;
             panelSmtp.Visible = panelSmtp.Enabled = ServerType == 0;
             // The From field is shown only for SMTP, because Gmail and Office send as the
             // signed-in account.

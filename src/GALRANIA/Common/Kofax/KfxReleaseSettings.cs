@@ -15,9 +15,9 @@ namespace GALRANIA.Common.Kofax
   internal class KfxReleaseSettings : IDisposable
   {
     /// <summary>
-    /// The most files kept in the temp folder that the export opens
+    /// The most files kept in the connector's temp folder
     /// </summary>
-    private const int TempFileCount = 1000;
+    internal const int TempFileCount = 1000;
 
     /// <summary>
     /// The name under the connector's id that SaveCaller keeps the caller in
@@ -29,7 +29,7 @@ namespace GALRANIA.Common.Kofax
     // add pages under Mono (libgdiplus) and ignores any compression there.
     private const int TiffUncompressed = 2;
     private const int TiffGroup3 = 3;
-    private const int TiffGroup4 = 5;
+    internal const int TiffGroup4 = 5;
 
     private readonly ReleaseSetupData m_SetupData;
     private readonly ReleaseData m_Data;
