@@ -282,7 +282,7 @@ namespace BellaVio
                             string thumbnailFileName = TempDirectory.NewShortFileName(".jpg");
                             // Express callers copy image files, other callers copy the current
                             // page.
-                            int dllPageType =
+                            int pageType =
                                 KfxApplication.Express == settings.Caller ? (int)KfxPageType.KFX_PAGE_IMAGE_FILE : (int)KfxPageType.KFX_PAGE_CURRENT;
                             // A negative ThumbnailPage counts from the end: with 5 image files, -1
                             // gives page 5 and -2 gives page 4. Zero is treated as page 1.
@@ -292,7 +292,7 @@ namespace BellaVio
                             // Copied images land in a subfolder named by the document ID as 8
                             // uppercase hex digits. For example, ID 255 and page 3 give
                             // "000000FF\3.TIF".
-                            this.DocumentData.ImageFiles.Copy(TempDirectory.ShortPath, dllPageType);
+                            this.DocumentData.ImageFiles.Copy(TempDirectory.ShortPath, pageType);
                             Tiff tiff = new Tiff(
                                 Path.Combine(Path.Combine(TempDirectory.ShortPath, this.DocumentData.UniqueDocumentID.ToString("X8")), page + ".TIF"));
                             // The scale keeps the aspect ratio and never enlarges, because each

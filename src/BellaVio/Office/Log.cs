@@ -26,7 +26,7 @@ namespace BellaVio.Office
         for (; ; ++j)
         {
           m_LogDir = Path.Combine(root, string.Format("{0:D3}", j));
-          if (Directory.Exists(m_LogDir) == false)
+          if (!Directory.Exists(m_LogDir))
           {
             Directory.CreateDirectory(m_LogDir);
             break;
